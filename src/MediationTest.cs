@@ -46,12 +46,12 @@ public class MediationTest : MonoBehaviour {
         UpdateStatusLights();
 
         MisavikAdsMediation.MisavikMediationStart();
+        StartCoroutine(InitAds());
     }
 
     /// <summary>
     /// Waits 3 seconds, then requests one interstitial and one rewarded video. The results are
-    /// reported through the same listeners the buttons use. It must be started with StartCoroutine
-    /// to run.
+    /// reported through the same listeners the buttons use. Awake starts it with StartCoroutine.
     /// </summary>
     IEnumerator InitAds() {
        yield return new WaitForSeconds(3);
