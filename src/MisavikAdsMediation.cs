@@ -298,8 +298,8 @@ public class MisavikAdsMediation {
 		misavikListner = listnerEvent;
 		if (listner != null)
 			misavikListner = listner;
-		// Handlers are added only when a cache is started; if an ad is already cached, "Loaded" is
-		// sent at once.
+		// Handlers are added only when a cache is started, and the one that fires removes both; if an
+		// ad is already cached, "Loaded" is sent at once.
 		if (!ChartboostIsInterstitialReady()) {
 			Chartboost.didFailToLoadInterstitial += chartboostInterstitialFailedToLoad;
 			Chartboost.didCacheInterstitial += chartboostInterstitialLoaded;
@@ -323,10 +323,12 @@ public class MisavikAdsMediation {
 		// back through ApplovinListner.
 		ApplovinInterstitialRequest(misavikListner);
 		Chartboost.didFailToLoadInterstitial -= chartboostInterstitialFailedToLoad;
+		Chartboost.didCacheInterstitial -= chartboostInterstitialLoaded;
 	}
 	static void chartboostInterstitialLoaded(CBLocation location) {
 		misavikListner("Loaded");
 		Chartboost.didCacheInterstitial -= chartboostInterstitialLoaded;
+		Chartboost.didFailToLoadInterstitial -= chartboostInterstitialFailedToLoad;
 	}
 	static void chartboostInterstitialClosed(CBLocation location) {
 		misavikListner("Closed");
@@ -356,7 +358,8 @@ public class MisavikAdsMediation {
 		if (listner != null)
 			misavikListner = listner;
 		// A rewarded show can send several states in turn, such as "Complete" and then "Closed",
-		// and each handler removes itself after its first call.
+		// and each handler removes itself after its first call; "Closed", which comes last, also
+		// removes the one of "Skipped" and "Complete" that did not fire.
 		Chartboost.didDismissRewardedVideo += chartboostRewardedVideoSkipped;
 		Chartboost.didCloseRewardedVideo += chartboostRewardedVideoClosed;
 		Chartboost.didCompleteRewardedVideo += chartboostRewardedVideoComplete;
@@ -369,10 +372,12 @@ public class MisavikAdsMediation {
 		// rewarded chain.
 		ApplovinRewardedVideoRequest(misavikListner);
 		Chartboost.didFailToLoadRewardedVideo -= chartboostRewardedVideoFailedToLoad;
+		Chartboost.didCacheRewardedVideo -= chartboostRewardedVideoCached;
 	}
 	static void chartboostRewardedVideoCached(CBLocation location) {
 		misavikListner("Loaded");
 		Chartboost.didCacheRewardedVideo -= chartboostRewardedVideoCached;
+		Chartboost.didFailToLoadRewardedVideo -= chartboostRewardedVideoFailedToLoad;
 	}
 	static void chartboostRewardedVideoSkipped(CBLocation location) {
 		misavikListner("Skipped");
@@ -381,6 +386,8 @@ public class MisavikAdsMediation {
 	static void chartboostRewardedVideoClosed(CBLocation location) {
 		misavikListner("Closed");
 		Chartboost.didCloseRewardedVideo -= chartboostRewardedVideoClosed;
+		Chartboost.didDismissRewardedVideo -= chartboostRewardedVideoSkipped;
+		Chartboost.didCompleteRewardedVideo -= chartboostRewardedVideoComplete;
 	}
 	static void chartboostRewardedVideoComplete(CBLocation location, int reward) {
 		misavikListner("Complete");
