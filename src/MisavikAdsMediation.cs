@@ -358,8 +358,8 @@ public class MisavikAdsMediation {
 		if (listner != null)
 			misavikListner = listner;
 		// A rewarded show can send several states in turn, such as "Complete" and then "Closed",
-		// and each handler removes itself after its first call; "Closed", which comes last, also
-		// removes the one of "Skipped" and "Complete" that did not fire.
+		// and each handler removes itself after its first call; "Complete" also removes "Skipped", as a
+		// dismissal follows every ending, and "Closed", which comes last, removes whichever is left.
 		Chartboost.didDismissRewardedVideo += chartboostRewardedVideoSkipped;
 		Chartboost.didCloseRewardedVideo += chartboostRewardedVideoClosed;
 		Chartboost.didCompleteRewardedVideo += chartboostRewardedVideoComplete;
@@ -392,6 +392,7 @@ public class MisavikAdsMediation {
 	static void chartboostRewardedVideoComplete(CBLocation location, int reward) {
 		misavikListner("Complete");
 		Chartboost.didCompleteRewardedVideo -= chartboostRewardedVideoComplete;
+		Chartboost.didDismissRewardedVideo -= chartboostRewardedVideoSkipped;
 	}
 
 
@@ -399,10 +400,12 @@ public class MisavikAdsMediation {
 	*	Applovin Calls with callbacks to Misavik's Listner.
 	*/
 	public static void ApplovinInitialize() {
-		// The object is created on every call and keeps itself across scene loads, so calling this
-		// more than once leaves more than one listener object.
-		GameObject applovinObject = new GameObject("ApplovinEventListner");
-		applovinObject.AddComponent<ApplovinListner>();
+		// The object keeps itself across scene loads, so a later call reuses the one made first.
+		GameObject applovinObject = GameObject.Find("ApplovinEventListner");
+		if (applovinObject == null) {
+			applovinObject = new GameObject("ApplovinEventListner");
+			applovinObject.AddComponent<ApplovinListner>();
+		}
 		
 		AppLovin.SetSdkKey(applovinSDKKey);
 		AppLovin.InitializeSdk();

@@ -63,11 +63,10 @@ namespace ChartboostSDK {
 			if (!rewardedVideo)
 				return;
 			rewardedVideo = false;
-			if (AdsFill.Skip) {
-				if (didDismissRewardedVideo != null) didDismissRewardedVideo(location);
-			} else if (didCompleteRewardedVideo != null) {
+			if (!AdsFill.Skip && didCompleteRewardedVideo != null)
 				didCompleteRewardedVideo(location, 1);
-			}
+			// Dismissed on every ending, watched to the end or not.
+			if (didDismissRewardedVideo != null) didDismissRewardedVideo(location);
 			if (didCloseRewardedVideo != null) didCloseRewardedVideo(location);
 		}
 	}

@@ -44,6 +44,12 @@ public class MediationTests {
 		Assert.Equal(new[] { "Failed", "Failed", "Loaded" }, heard);
 		Assert.True(MisavikAdsMediation.MisavikAdsIsInterstitialReady());
 
+		// Chartboost's load handler left from the failure above must not report "Loaded" twice.
+		Fill("chartboost");
+		heard.Clear();
+		MisavikAdsMediation.ChartboostInterstitialRequest(heard.Add);
+		Assert.Equal(new[] { "Loaded" }, heard);
+
 		Restart();
 		heard.Clear();
 		MisavikAdsMediation.MisavikAdsInterstitialRequest(heard.Add);
@@ -73,17 +79,18 @@ public class MediationTests {
 		Assert.Equal(new[] { "Failed", "Failed" }, heard);
 		Assert.Null(MisavikAdsMediation.admobInterstitial);
 
-		Fill("chartboost");
+		// Each state comes once, whatever the earlier load or show left subscribed.
+		Fill("chartboost", skip: true);
 		heard.Clear();
 		MisavikAdsMediation.MisavikAdsRewardedVideoRequest(heard.Add);
 		MisavikAdsMediation.MisavikAdsRewardedVideoShow(heard.Add);
-		Assert.Equal(new[] { "Loaded", "Complete", "Closed" }, heard);
+		Assert.Equal(new[] { "Loaded", "Skipped", "Closed" }, heard);
 
-		Fill("chartboost", skip: true);
+		Fill("chartboost");
 		heard.Clear();
 		MisavikAdsMediation.MisavikAdsRewardedVideoShow(heard.Add);
 		MisavikAdsMediation.MisavikAdsRewardedVideoShow(heard.Add);
-		Assert.Equal(new[] { "Loaded", "Skipped", "Closed" }, heard);
+		Assert.Equal(new[] { "Loaded", "Complete", "Closed" }, heard);
 	}
 
 	[Fact]
