@@ -32,8 +32,8 @@ public class MediationTest : MonoBehaviour {
     /// Maps a readiness flag to a light colour: green when an ad is ready, red otherwise (not ready
     /// or unknown).
     /// </summary>
-    Color NetworkAdStatusLightHandler(bool status) {
-        if (status)
+    Color NetworkAdStatusLightHandler(bool isReady) {
+        if (isReady)
             return Color.green;
         else
             return Color.red;
